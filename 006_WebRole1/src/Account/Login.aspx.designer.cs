@@ -1,0 +1,6 @@
+namespace WebRole1.Account {
+    public partial class Login {
+        protected global::System.Web.UI.WebControls.HyperLink RegisterHyperLink;
+        protected global::System.Web.UI.WebControls.Login LoginUser;
+    }
+}

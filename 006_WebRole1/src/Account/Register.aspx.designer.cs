@@ -1,0 +1,6 @@
+namespace WebRole1.Account {
+    public partial class Register {
+        protected global::System.Web.UI.WebControls.CreateUserWizard RegisterUser;
+        protected global::System.Web.UI.WebControls.CreateUserWizardStep RegisterUserWizardStep;
+    }
+}

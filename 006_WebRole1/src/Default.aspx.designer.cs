@@ -1,0 +1,5 @@
+namespace WebRole1 {
+    public partial class _Default {
+        protected global::System.Web.UI.WebControls.Label myPath;
+    }
+}
