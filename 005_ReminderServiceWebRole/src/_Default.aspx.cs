@@ -68,7 +68,7 @@ namespace ReminderService_WebRole
       XmlSerializer x = new XmlSerializer(typeof(Termin));
       x.Serialize(mem, o);
 
-      string text = System.Text.Encoding.ASCII.GetString(mem.ToArray());
+      string text = System.Text.Encoding.UTF8.GetString(mem.ToArray());
 
       return text;
 

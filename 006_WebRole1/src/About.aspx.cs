@@ -27,6 +27,7 @@ namespace WebRole1 {
             var cloudStorage = new CloudStorage();
             cloudStorage.ClearPrivateStorage();
             cloudStorage.ClearPublicStorage();
+            BindValues();
         }
 
         protected void Save_Click(object sender, EventArgs e) {

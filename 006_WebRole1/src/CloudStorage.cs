@@ -15,6 +15,14 @@ namespace WebRole1 {
                CloudStorageAccount.FromConfigurationSetting("StorageConnectionString");
 
             blobClient = storageAccount.CreateCloudBlobClient();
+            CreateContainer("public", BlobContainerPublicAccessType.Blob);
+            CreateContainer("private", BlobContainerPublicAccessType.Off);
+        }
+
+        private void CreateContainer(string name, BlobContainerPublicAccessType access) {
+            var container = blobClient.GetContainerReference(name);
+            if (container.CreateIfNotExist())
+                container.SetPermissions(new BlobContainerPermissions { PublicAccess = access });
         }
 
         public IList<Uri> GetAllPublicBlobs() {

@@ -3,13 +3,14 @@ using System.Web;
 using System.Web.Security;
 using System.Web.SessionState;
 using Microsoft.WindowsAzure;
-using Microsoft.WindowsAzure.Diagnostics;
 using Microsoft.WindowsAzure.ServiceRuntime;
 using Microsoft.WindowsAzure.StorageClient;
 
 namespace WebRole1 {
     public class Global : System.Web.HttpApplication {
         private void Application_Start(object sender, EventArgs e) {
+            // No fabric runs the role under the web host, so the site starts it.
+            new WebRole().OnStart();
         }
 
         private void Application_End(object sender, EventArgs e) {

@@ -1,11 +1,17 @@
 using System.Linq;
-using Microsoft.WindowsAzure.Diagnostics;
+using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.ServiceRuntime;
 
 namespace WebRole1
 {
     public class WebRole : RoleEntryPoint
     {
+        public override bool OnStart() {
+            RoleEnvironment.Changing += RoleEnvironmentChanging;
+            CloudStorageAccount.SetConfigurationSettingPublisher(SetConfigurationSetting);
+            return base.OnStart();
+        }
+
         private static void RoleEnvironmentChanging(object sender, RoleEnvironmentChangingEventArgs e) {
             if (e.Changes.Any(change => change is RoleEnvironmentConfigurationSettingChange))
                 e.Cancel = true;
