@@ -8,7 +8,7 @@ export MONO_IOMAP=all
 
 install() {
     local missing=""
-    for package in mono-complete mono-fastcgi-server4 nginx-light sqlite3; do
+    for package in mono-complete mono-fastcgi-server4 nginx-light sqlite3 curl; do
         dpkg -s $package > /dev/null 2>&1 || missing="$missing $package"
     done
     if [ -n "$missing" ]; then

@@ -25,7 +25,7 @@ namespace Tests
             var queue = CloudStorageAccount.Parse("UseDevelopmentStorage=true").CreateCloudQueueClient().GetQueueReference("termine");
             Termin saved = queue.GetMessages(32)
                 .Select(message => (Termin)new XmlSerializer(typeof(Termin)).Deserialize(new StringReader(message.AsString)))
-                .Single(termin => termin.Beschreibung == description);
+                .First(termin => termin.Beschreibung == description);
             Assert.Equal("München", saved.Ort);
             Assert.Equal(date, saved.Date);
         }

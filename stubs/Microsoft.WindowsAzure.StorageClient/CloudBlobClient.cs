@@ -63,9 +63,10 @@ namespace Microsoft.WindowsAzure.StorageClient
             return container.ListBlobs(useFlatBlobListing: true).Select(item => (IListBlobItem)new CloudBlob((Blob.CloudBlob)item));
         }
 
+        // A container already gone counts as deleted, as when a retried request finds it deleted by the first.
         public void Delete()
         {
-            container.Delete();
+            container.DeleteIfExists();
         }
 
         public CloudBlob GetBlobReference(string blobAddress)
