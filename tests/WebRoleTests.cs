@@ -73,7 +73,7 @@ namespace Tests
 
             var changing = (EventHandler<RoleEnvironmentChangingEventArgs>)typeof(RoleEnvironment)
                 .GetField("Changing", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            var args = new RoleEnvironmentChangingEventArgs(new RoleEnvironmentChange[] { new RoleEnvironmentConfigurationSettingChange("StorageConnectionString") });
+            var args = new RoleEnvironmentChangingEventArgs(new RoleEnvironmentChange[] { new RoleEnvironmentConfigurationSettingChange() });
             changing(null, args);
             Assert.True(args.Cancel);
         }

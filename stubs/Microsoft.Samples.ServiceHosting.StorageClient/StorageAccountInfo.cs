@@ -15,8 +15,8 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
             Credentials = new StorageCredentials(accountName, base64Key);
         }
 
-        public Uri BaseUri { get; private set; }
-        public string AccountName { get; private set; }
+        private Uri BaseUri { get; set; }
+        private string AccountName { get; set; }
         internal StorageCredentials Credentials { get; private set; }
 
         // Path-style address: the account name follows the base URI.

@@ -64,11 +64,5 @@ namespace Microsoft.WindowsAzure.ServiceRuntime
 
     public class RoleEnvironmentConfigurationSettingChange : RoleEnvironmentChange
     {
-        public RoleEnvironmentConfigurationSettingChange(string configurationSettingName)
-        {
-            ConfigurationSettingName = configurationSettingName;
-        }
-
-        public string ConfigurationSettingName { get; private set; }
     }
 }
