@@ -10,20 +10,13 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
     {
         public StorageAccountInfo(Uri baseUri, bool? usePathStyleUris, string accountName, string base64Key)
         {
-            BaseUri = baseUri;
-            AccountName = accountName;
+            // Path-style address: the account name follows the base URI.
+            AccountUri = new Uri(baseUri.AbsoluteUri.TrimEnd('/') + "/" + accountName);
             Credentials = new StorageCredentials(accountName, base64Key);
         }
 
-        private Uri BaseUri { get; set; }
-        private string AccountName { get; set; }
+        internal Uri AccountUri { get; private set; }
         internal StorageCredentials Credentials { get; private set; }
-
-        // Path-style address: the account name follows the base URI.
-        internal Uri AccountUri
-        {
-            get { return new Uri(BaseUri.AbsoluteUri.TrimEnd('/') + "/" + AccountName); }
-        }
 
         public static StorageAccountInfo GetAccountInfoFromConfiguration(string endpointSettingName)
         {
