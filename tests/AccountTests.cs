@@ -28,6 +28,10 @@ namespace Tests
             site.Get("Account/Register.aspx");
             Assert.Contains("Please enter a different user name.", site.PostBack("UserName", user, "Password", "other-pass",
                 "ConfirmPassword", "other-pass", "Email", "x@example.com", "StepNextButtonButton", "Create User"));
+            site.Get("Account/Register.aspx?ReturnUrl=http%3a%2f%2f127.0.0.1%3a8001%2fDefault.aspx");
+            site.PostBack("UserName", user + "b", "Password", "first-pass", "ConfirmPassword", "first-pass",
+                "Email", user + "b@example.com", "StepNextButtonButton", "Create User");
+            Assert.Equal(8006, site.Location.Port);
 
             Assert.Contains(user, LogIn(user, "first-pass"));
             site.Get("Account/ChangePassword.aspx");

@@ -31,8 +31,10 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
     public class TableStorageDataServiceContext
     {
         private readonly CloudTableClient client;
-        // What AddObject added and the queries handed out, by table, until SaveChanges writes them.
+        // What AddObject added and UpdateObject marked, by table, until SaveChanges writes them.
         private readonly List<KeyValuePair<string, TableStorageEntity>> tracked = new List<KeyValuePair<string, TableStorageEntity>>();
+        // The table of each entity that the queries handed out.
+        private readonly Dictionary<TableStorageEntity, string> read = new Dictionary<TableStorageEntity, string>();
 
         public TableStorageDataServiceContext(StorageAccountInfo accountInfo)
         {
@@ -72,7 +74,7 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
                 TableEntity.ReadUserObject(entity, row.Properties, new OperationContext());
                 entity.PartitionKey = row.PartitionKey;
                 entity.RowKey = row.RowKey;
-                tracked.Add(new KeyValuePair<string, TableStorageEntity>(entitySetName, entity));
+                read[entity] = entitySetName;
                 yield return entity;
             }
         }
@@ -80,6 +82,11 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
         public void AddObject(string entitySetName, object entity)
         {
             tracked.Add(new KeyValuePair<string, TableStorageEntity>(entitySetName, (TableStorageEntity)entity));
+        }
+
+        public void UpdateObject(object entity)
+        {
+            tracked.Add(new KeyValuePair<string, TableStorageEntity>(read[(TableStorageEntity)entity], (TableStorageEntity)entity));
         }
 
         public void SaveChanges()
@@ -91,6 +98,7 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
                 Request(() => client.GetTableReference(pair.Key).Execute(TableOperation.InsertOrReplace(row)));
             }
             tracked.Clear();
+            read.Clear();
         }
     }
 }

@@ -29,7 +29,7 @@ namespace LinkValidator
                 // e.g. visited 25 hours ago.
                 context.WebLinkDataCollection.Where(
                     link => !link.LinkValid
-                        || (DateTime.Now - link.LastVisit) > TimeSpan.FromDays(1)
+                        || link.LastVisit < DateTime.Now - TimeSpan.FromDays(1)
                     ).ProcessTableData(item => CheckLink(item), context);
                 return true;
             });

@@ -31,9 +31,8 @@ namespace WorkerRoleExtensions
         /// <param name="context">a context for save changes</param>
         public static void ProcessTableData<T>(this IQueryable<T> sequence, Action<T> action, TableStorageDataServiceContext context)
         {
-            // Changes made by the action are only tracked by the context, so nothing reaches the
-            // store until the save below.
-            sequence.ForAll(action);
+            // The context saves only the elements marked as updated, so each one is marked after the action.
+            sequence.ForAll(item => { action(item); context.UpdateObject(item); });
             context.SaveChanges();
         }
         /// <summary>
