@@ -86,7 +86,7 @@ namespace Microsoft.Samples.ServiceHosting.StorageClient
 
         public void UpdateObject(object entity)
         {
-            tracked.Add(new KeyValuePair<string, TableStorageEntity>(read[(TableStorageEntity)entity], (TableStorageEntity)entity));
+            AddObject(read[(TableStorageEntity)entity], entity);
         }
 
         public void SaveChanges()
