@@ -29,17 +29,17 @@ wait_for() {
 
 start_services() {
     mkdir -p "$RUN"
-    local db=006_WebRole1/src/App_Data/aspnetdb
+    local db=WebRole1/App_Data/aspnetdb
     [ -f $db.sqlite ] || sqlite3 $db.sqlite < $db.sql
     node_modules/.bin/azurite --silent --skipApiVersionCheck --disableTelemetry "$@" \
         > "$RUN/azurite.log" 2>&1 &
-    for site in 9001:001_LinkShareSite 9005:005_ReminderServiceWebRole 9006:006_WebRole1; do
-        fastcgi-mono-server4 /applications=/:"$PWD/${site#*:}/src" /socket=tcp:127.0.0.1:${site%%:*} \
+    for site in 9001:LinkShareSite 9005:ReminderService_WebRole 9006:WebRole1; do
+        fastcgi-mono-server4 /applications=/:"$PWD/${site#*:}" /socket=tcp:127.0.0.1:${site%%:*} \
             > "$RUN/fastcgi-${site%%:*}.log" 2>&1 &
     done
     nginx -p "$PWD/" -c nginx.conf &
     for port in 10000 10001 10002 9001 9005 9006 8001; do wait_for $port; done
-    # The first request compiles a site's pages, and 001's creates the links table for the validator.
+    # The first request compiles a site's pages, and LinkShareSite's creates the links table for the validator.
     for page in 8001/Default.aspx 8005/_Default.aspx 8006/Default.aspx; do
         curl -s -o /dev/null http://127.0.0.1:$page
     done
@@ -55,7 +55,7 @@ case "${1:-}" in
         dotnet build LinkShare.slnx
         trap stop_services EXIT
         start_services --location "$RUN/azurite"
-        mono 003_LinkValidator/src/LinkValidatorHost/bin/Debug/net48/LinkValidatorHost.exe &
+        mono LinkValidatorHost/bin/Debug/net48/LinkValidatorHost.exe &
         echo "Sites: http://127.0.0.1:8001/Default.aspx http://127.0.0.1:8005/_Default.aspx http://127.0.0.1:8006/"
         wait
         ;;

@@ -8,7 +8,7 @@ namespace Tests
     {
         private static string Blobber(string arguments, string directory)
         {
-            var process = Site.Start("004_Blobber/src/bin/Debug/net48/Blobber.exe", arguments, directory);
+            var process = Site.Start("Blobber/bin/Debug/net48/Blobber.exe", arguments, directory);
             string output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
             return output;

@@ -24,7 +24,7 @@ namespace Tests
             new LinkDataServiceContext(tables).AddWebLink(served, "http://127.0.0.1:8001/Default.aspx");
             new LinkDataServiceContext(tables).AddWebLink(closed, "http://127.0.0.1:1/");
 
-            var host = Site.Start("003_LinkValidator/src/LinkValidatorHost/bin/Debug/net48/LinkValidatorHost.exe", "", Site.Root);
+            var host = Site.Start("LinkValidatorHost/bin/Debug/net48/LinkValidatorHost.exe", "", Site.Root);
             try
             {
                 var started = DateTime.Now;
