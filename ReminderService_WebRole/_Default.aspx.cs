@@ -34,8 +34,8 @@ namespace ReminderService_WebRole
 
       // The page reloads on every postback, so clear the list first or entries would be repeated.
       ListBox1.Items.Clear();
-      foreach (var e3 in results)
-        ListBox1.Items.Add(e3.Date + " " + e3.Beschreibung + " " + e3.Ort);
+      foreach (var termin in results)
+        ListBox1.Items.Add(termin.Date + " " + termin.Beschreibung + " " + termin.Ort);
 
     }
     protected void bt_speichern_Click(object sender, EventArgs e)
@@ -50,27 +50,25 @@ namespace ReminderService_WebRole
       #endregion
       #region erstelle und schreibe QueueMessage
       StorageAccountInfo inf = StorageAccountInfo.GetDefaultQueueStorageAccountFromConfiguration();
-      QueueStorage Queue = QueueStorage.Create(inf);
+      QueueStorage queueStorage = QueueStorage.Create(inf);
 
-      MessageQueue m = Queue.GetQueue("termine");
+      MessageQueue queue = queueStorage.GetQueue("termine");
       // Creates the queue before the first put.
-      m.CreateQueue();
+      queue.CreateQueue();
 
-      Message mes = new Message(getByteArrayWithObject(neuerTermin));
-      m.PutMessage(mes);
+      Message mes = new Message(getXmlWithObject(neuerTermin));
+      queue.PutMessage(mes);
       #endregion
 
     }
-    private string getByteArrayWithObject(object o)
+    private string getXmlWithObject(object o)
     {
       MemoryStream mem = new MemoryStream();
       // The serializer is built for Termin, so the argument must be a Termin.
       XmlSerializer x = new XmlSerializer(typeof(Termin));
       x.Serialize(mem, o);
 
-      string text = System.Text.Encoding.UTF8.GetString(mem.ToArray());
-
-      return text;
+      return System.Text.Encoding.UTF8.GetString(mem.ToArray());
 
 
     }

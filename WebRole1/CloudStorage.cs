@@ -33,8 +33,8 @@ namespace WebRole1 {
                .ToList();
         }
         public IList<Uri> GetAllPrivateBlobs() {
-            var publicContainer = blobClient.GetContainerReference("private");
-            return publicContainer
+            var privateContainer = blobClient.GetContainerReference("private");
+            return privateContainer
                .ListBlobs()
                .Select(x => x.Uri)
                .ToList();
